@@ -42,7 +42,7 @@ public class GameTests : Play
 	public void PlanesLayCloudsInsideTheSkyAndGoBeyondIt()
 	{
 		Place(Spawner.basicEnemyLeft, 0, -1);
-		Place(Spawner.basicEnemyLeft, -9.5f, -2);
+		Place(Spawner.basicEnemyLeft, -10.5f, -2);
 		GameObject leaving = Place(Spawner.basicEnemyRight, 11.99f, 0);
 		GameObject bonus = Place(Spawner.basicBonusShipLeft, 11.99f, 4.5f);
 		Run("wait 55");

@@ -21,6 +21,7 @@ public abstract class Play
 		Application.platform = RuntimePlatform.LinuxPlayer;
 		Input.axes.Clear();
 		Input.acceleration = Vector3.zero;
+		Random.InitState(0);
 		Host.Start();
 	}
 

@@ -131,8 +131,6 @@ namespace UnityEngine
 			Time.timeScale = 1; Application.levelToLoad = -1; Application.quitting = false;
 		}
 
-		static bool Live(Component c) => c.gameObject.activeInHierarchy && objects.Contains(c.gameObject);
-
 		static void Send(Component target, string message, params object[] args)
 		{
 			MethodInfo method = target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -145,10 +143,10 @@ namespace UnityEngine
 		{
 			List<MonoBehaviour> behaviours = Live<MonoBehaviour>();
 			foreach (MonoBehaviour b in behaviours.Where(b => !b.started)) {
-				if (b.enabled && Live(b)) { b.started = true; Send(b, "Start"); }
+				if (b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
 			}
 			foreach (MonoBehaviour b in behaviours.Where(b => b.started)) {
-				if (b.enabled && Live(b)) Send(b, "Update");
+				if (b.enabled && b.gameObject.activeInHierarchy) Send(b, "Update");
 			}
 			Physics();
 			foreach (var r in routines.ToList()) {

@@ -26,7 +26,11 @@ public class MenuTests : Play
 		Assert.Equal("Please enter email and password", Text("Message"));
 		Run("type LoginEmail ann.example.org", "type LoginPassword pw", "click LoginButton");
 		Assert.Equal("Please enter a valid email", Text("Message"));
+		System.IO.TextWriter stdout = System.Console.Out, log = new System.IO.StringWriter();
+		System.Console.SetOut(log);
 		LogIn();
+		System.Console.SetOut(stdout);
+		Assert.Contains("https://api.gamehost.example/scripts/login.php", log.ToString()); // the password goes only over HTTPS
 		Assert.Equal("Username or Password does not match our records!", Text("Message"));
 		Register();
 		LogIn("wrong");

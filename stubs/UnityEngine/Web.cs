@@ -21,14 +21,16 @@ namespace UnityEngine
 		static HttpClient client = new HttpClient { Timeout = System.TimeSpan.FromSeconds(10) };
 		Task<string[]> answer;
 		public string url;
+		string target;
 
 		public WWW(string url, WWWForm form) : this(url, form.data) { }
 
-		// GAME_SERVER (e.g. http://127.0.0.1:8080) takes the place of the URL's scheme, host and port
+		// the post goes to GAME_SERVER (e.g. http://127.0.0.1:8080) in place of the URL's scheme, host and port; url stays as written
 		public WWW(string url, byte[] postData)
 		{
 			string server = System.Environment.GetEnvironmentVariable("GAME_SERVER");
-			this.url = string.IsNullOrEmpty(server) ? url : server.TrimEnd('/') + new System.Uri(url).PathAndQuery;
+			this.url = url;
+			target = string.IsNullOrEmpty(server) ? url : server.TrimEnd('/') + new System.Uri(url).PathAndQuery;
 			answer = Post(new ByteArrayContent(postData));
 		}
 
@@ -36,7 +38,7 @@ namespace UnityEngine
 		{
 			content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
 			try {
-				HttpResponseMessage response = await client.PostAsync(url, content);
+				HttpResponseMessage response = await client.PostAsync(target, content);
 				string body = await response.Content.ReadAsStringAsync();
 				return new[] { body, response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase };
 			} catch (System.Exception e) {

@@ -36,7 +36,7 @@ public class LoginButtonScript : UnityEngine.MonoBehaviour {
 			form.AddField("password", password.text.ToString());
 			form.AddField("auth", theSave.auth);
 			form.AddField("app", theSave.appID);
-			UnityEngine.WWW w = new UnityEngine.WWW ("http://api.gamehost.example/scripts/login.php",form.data);
+			UnityEngine.WWW w = new UnityEngine.WWW ("https://api.gamehost.example/scripts/login.php",form.data);
 			UnityEngine.Debug.Log(email.text.ToString());
 			UnityEngine.Debug.Log(form);
 			UnityEngine.Debug.Log(w.url);
@@ -69,7 +69,7 @@ public class LoginButtonScript : UnityEngine.MonoBehaviour {
 				form2.AddField("email", theSave2.email);
 				form2.AddField("password", theSave2.password);
 				form2.AddField("auth", theSave2.appAuth);
-				UnityEngine.WWW w2 = new UnityEngine.WWW ("http://api.gamehost.example/chemtraildefender/getdata.php", form2);
+				UnityEngine.WWW w2 = new UnityEngine.WWW ("https://api.gamehost.example/chemtraildefender/getdata.php", form2);
 				StartCoroutine(wwGetData(w2));
 			}
 			else if(w.text == "Username does not exist" || w.text == "Authentication Failed") {
@@ -85,7 +85,7 @@ public class LoginButtonScript : UnityEngine.MonoBehaviour {
 				form3.AddField("password", password.text.ToString());
 				form3.AddField("auth", theSave3.auth);
 				form3.AddField("app", theSave3.appID);
-				UnityEngine.WWW w3 = new UnityEngine.WWW ("http://api.gamehost.example/scripts/login.php",form3.data);
+				UnityEngine.WWW w3 = new UnityEngine.WWW ("https://api.gamehost.example/scripts/login.php",form3.data);
 				StartCoroutine(wwLogin(w3));
 			}
 			else {

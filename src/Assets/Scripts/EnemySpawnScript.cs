@@ -96,10 +96,10 @@ public class EnemySpawnScript : UnityEngine.MonoBehaviour {
 		if (currentlife >= 1 && !GameRecorded){
 			gameOver = true;
 			GameRecorded = true;
-			UnityEngine.GameObject thUI = UnityEngine.GameObject.FindGameObjectWithTag ("scoretext");
-			UnityEngine.GameObject thSCORE = UnityEngine.GameObject.FindGameObjectWithTag ("hiscoretext");
-			UnityEngine.UI.Text scoreTextScript = thUI.GetComponent<UnityEngine.UI.Text> ();
-			UnityEngine.UI.Text highScoreTextScript = thSCORE.GetComponent<UnityEngine.UI.Text> ();
+			UnityEngine.GameObject thScoreText = UnityEngine.GameObject.FindGameObjectWithTag ("scoretext");
+			UnityEngine.GameObject thHighScoreText = UnityEngine.GameObject.FindGameObjectWithTag ("hiscoretext");
+			UnityEngine.UI.Text scoreTextScript = thScoreText.GetComponent<UnityEngine.UI.Text> ();
+			UnityEngine.UI.Text highScoreTextScript = thHighScoreText.GetComponent<UnityEngine.UI.Text> ();
 			if (score >= theSave.highScore) {
 				theSave.highScore = score;
 				highScoreTextScript.text = "New High Score: "+ theSave.highScore;
@@ -108,8 +108,8 @@ public class EnemySpawnScript : UnityEngine.MonoBehaviour {
 			}
 			scoreTextScript.text = "Score: "+ score;
 			
-			UnityEngine.GameObject thIU = UnityEngine.GameObject.FindGameObjectWithTag ("ui");
-			UnityEngine.Canvas canvasScript = thIU.GetComponent<UnityEngine.Canvas> ();
+			UnityEngine.GameObject thUI = UnityEngine.GameObject.FindGameObjectWithTag ("ui");
+			UnityEngine.Canvas canvasScript = thUI.GetComponent<UnityEngine.Canvas> ();
 			canvasScript.enabled = true;
 			UnityEngine.WWWForm form = new UnityEngine.WWWForm ();
 			form.AddField("uid", theSave.uID);

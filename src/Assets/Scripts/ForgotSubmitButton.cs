@@ -18,8 +18,8 @@ public class ForgotSubmitButton : UnityEngine.MonoBehaviour
 	
 	void ForgotPassword () 
 	{
-		string epsilonSymbol = "@";
-		bool epsilonBool = email.textComponent.text.Contains(epsilonSymbol);
+		string AtString = "@";
+		bool hasAtSign = email.textComponent.text.Contains(AtString);
 		if (email.textComponent.text == string.Empty || lastName.textComponent.text == string.Empty) 
 		{
 			UnityEngine.Debug.Log("Please Enter Email and last name");
@@ -27,7 +27,7 @@ public class ForgotSubmitButton : UnityEngine.MonoBehaviour
 			UnityEngine.UI.Text newText = theLoginPanel.MessagePanel.GetComponentInChildren<UnityEngine.UI.Text>();
 			newText.text = "Please enter email and last name";
 		}
-		else if (!epsilonBool) {
+		else if (!hasAtSign) {
 			UnityEngine.Debug.Log("Please enter valid Email");
 			theLoginPanel.MessagePanel.SetActive(true);
 			UnityEngine.UI.Text newText = theLoginPanel.MessagePanel.GetComponentInChildren<UnityEngine.UI.Text>();
@@ -48,11 +48,11 @@ public class ForgotSubmitButton : UnityEngine.MonoBehaviour
 			theLoginPanel.MessagePanel.SetActive(true);
 			UnityEngine.UI.Text newText = theLoginPanel.MessagePanel.GetComponentInChildren<UnityEngine.UI.Text>();
 			newText.text = "Connecting...";
-			StartCoroutine(wwLogin(w));
+			StartCoroutine(wwResetPassword(w));
 			
 		}
 	}
-	System.Collections.IEnumerator wwLogin(UnityEngine.WWW w)
+	System.Collections.IEnumerator wwResetPassword(UnityEngine.WWW w)
 	{
 		yield return w;
 		UnityEngine.UI.Text infoText = theLoginPanel.MessagePanel.GetComponentInChildren<UnityEngine.UI.Text>();

@@ -14,15 +14,15 @@ public class LoginButtonScript : UnityEngine.MonoBehaviour {
 	}
 	
 	void Login () {
-		string epsilonSymbol = "@";
-		bool epsilonBool = email.text.Contains(epsilonSymbol);
+		string AtString = "@";
+		bool hasAtSign = email.text.Contains(AtString);
 		if (email.textComponent.text == string.Empty || password.textComponent.text == string.Empty) {
 			UnityEngine.Debug.Log("Please Enter Email and Password");
 			theLoginPanel.MessagePanel.SetActive(true);
 			UnityEngine.UI.Text newText = theLoginPanel.MessagePanel.GetComponentInChildren<UnityEngine.UI.Text>();
 			newText.text = "Please enter email and password";
 		}
-		else if (!epsilonBool) {
+		else if (!hasAtSign) {
 			UnityEngine.Debug.Log("Please enter valid Email");
 			theLoginPanel.MessagePanel.SetActive(true);
 			UnityEngine.UI.Text newText = theLoginPanel.MessagePanel.GetComponentInChildren<UnityEngine.UI.Text>();

@@ -17,12 +17,12 @@ public class playagainbutton : MonoBehaviour {
 	void PlayAgain()
 	{
 		// declare variables and check code at www of url
-		WWWForm w = new WWWForm();
-		w.AddField("email", theSave.email);
-		w.AddField ("password", theSave.password);
-        w.AddField("auth", theSave.appAuth);
-		WWW www = new WWW ("https://game-api.example/api/chemtraildefender/getdata.php", w);
-		StartCoroutine (wwGetData (www));
+		WWWForm form = new WWWForm();
+		form.AddField("email", theSave.email);
+		form.AddField ("password", theSave.password);
+        form.AddField("auth", theSave.appAuth);
+		WWW w = new WWW ("https://game-api.example/api/chemtraildefender/getdata.php", form);
+		StartCoroutine (wwGetData (w));
 
 
         if (Advertisement.IsReady ("defaultVideoAndPictureZone")) { // play unity video ad

@@ -46,21 +46,18 @@ public class EnemySpawnScript : UnityEngine.MonoBehaviour {
 	
 	void createBonusShipLeft() {
 		UnityEngine.Vector2 temp = new UnityEngine.Vector2(-10f, maxUp+0.5f);
-		UnityEngine.GameObject bonusShipL = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(basicBonusShipLeft, temp, transform.rotation);
-		UnityEngine.Rigidbody2D enemyLRB = bonusShipL.GetComponent<UnityEngine.Rigidbody2D>();
+		UnityEngine.Object.Instantiate(basicBonusShipLeft, temp, transform.rotation);
 	}
 	
 	void createEnemyLeft() {
 		UnityEngine.Vector2 temp = new UnityEngine.Vector2(-10f, UnityEngine.Random.Range(maxUp, maxDown));
-		UnityEngine.GameObject enemyL = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(basicEnemyLeft, temp, transform.rotation);
-		UnityEngine.Rigidbody2D enemyLRB = enemyL.GetComponent<UnityEngine.Rigidbody2D>();
+		UnityEngine.Object.Instantiate(basicEnemyLeft, temp, transform.rotation);
 	}
 	
 	void createEnemyRight() {
 		UnityEngine.Vector2 temp = new UnityEngine.Vector2(10f, UnityEngine.Random.Range(maxUp, maxDown));
 		UnityEngine.GameObject enemyR = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(basicEnemyRight, temp, transform.rotation);
-		UnityEngine.Rigidbody2D enemyRRB = enemyR.GetComponent<UnityEngine.Rigidbody2D>();
-		enemyRRB.transform.rotation = UnityEngine.Quaternion.AngleAxis(180, UnityEngine.Vector3.up);
+		enemyR.transform.rotation = UnityEngine.Quaternion.AngleAxis(180, UnityEngine.Vector3.up);
 	}
 	
 	void Update() {

@@ -36,12 +36,12 @@ public class ForgotSubmitButton : UnityEngine.MonoBehaviour
 		else
 		{
 			UnityEngine.WWWForm form = new UnityEngine.WWWForm();
-			form.AddField("user", email.textComponent.text.ToString());
-			form.AddField("lastname", lastName.textComponent.text.ToString());
+			form.AddField("user", email.textComponent.text);
+			form.AddField("lastname", lastName.textComponent.text);
 			form.AddField("auth", theSave.auth);
 			form.AddField("appID", theSave.appID);
 			UnityEngine.WWW w = new UnityEngine.WWW ("http://api.gamehost.example/scripts/resetpass.php",form.data);
-			UnityEngine.Debug.Log(email.textComponent.text.ToString());
+			UnityEngine.Debug.Log(email.textComponent.text);
 			UnityEngine.Debug.Log(form);
 			UnityEngine.Debug.Log(w.url);
 			

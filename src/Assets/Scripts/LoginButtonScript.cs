@@ -32,16 +32,16 @@ public class LoginButtonScript : UnityEngine.MonoBehaviour {
 			UnityEngine.GameObject Save = UnityEngine.GameObject.FindGameObjectWithTag ("Save");
 			SaveScript theSave = Save.GetComponent<SaveScript>();
 			UnityEngine.WWWForm form = new UnityEngine.WWWForm();
-			form.AddField("user", email.text.ToString());
-			form.AddField("password", password.text.ToString());
+			form.AddField("user", email.text);
+			form.AddField("password", password.text);
 			form.AddField("auth", theSave.auth);
 			form.AddField("app", theSave.appID);
 			UnityEngine.WWW w = new UnityEngine.WWW ("https://api.gamehost.example/scripts/login.php",form.data);
-			UnityEngine.Debug.Log(email.text.ToString());
+			UnityEngine.Debug.Log(email.text);
 			UnityEngine.Debug.Log(form);
 			UnityEngine.Debug.Log(w.url);
 			if (rememberEmail.isOn) {
-				UnityEngine.PlayerPrefs.SetString("email",email.text.ToString());
+				UnityEngine.PlayerPrefs.SetString("email",email.text);
 				UnityEngine.PlayerPrefs.SetInt("toggle", 1);
 				UnityEngine.PlayerPrefs.Save();
 				UnityEngine.Debug.Log(UnityEngine.PlayerPrefs.GetString("email"));
@@ -63,8 +63,8 @@ public class LoginButtonScript : UnityEngine.MonoBehaviour {
 				infoText.text = "Success!";
 				UnityEngine.GameObject Save2 = UnityEngine.GameObject.FindGameObjectWithTag ("Save");
 				SaveScript theSave2 = Save2.GetComponent<SaveScript>();
-				theSave2.email = email.text.ToString();
-				theSave2.password = password.text.ToString();
+				theSave2.email = email.text;
+				theSave2.password = password.text;
 				UnityEngine.WWWForm form2 = new UnityEngine.WWWForm();
 				form2.AddField("email", theSave2.email);
 				form2.AddField("password", theSave2.password);
@@ -81,8 +81,8 @@ public class LoginButtonScript : UnityEngine.MonoBehaviour {
 				UnityEngine.GameObject Save3 = UnityEngine.GameObject.FindGameObjectWithTag ("Save");
 				SaveScript theSave3 = Save3.GetComponent<SaveScript>();
 				UnityEngine.WWWForm form3 = new UnityEngine.WWWForm();
-				form3.AddField("user", email.text.ToString());
-				form3.AddField("password", password.text.ToString());
+				form3.AddField("user", email.text);
+				form3.AddField("password", password.text);
 				form3.AddField("auth", theSave3.auth);
 				form3.AddField("app", theSave3.appID);
 				UnityEngine.WWW w3 = new UnityEngine.WWW ("https://api.gamehost.example/scripts/login.php",form3.data);
@@ -106,9 +106,8 @@ public class LoginButtonScript : UnityEngine.MonoBehaviour {
 			if (w.text == "Authentication Failed") {
 				UnityEngine.Debug.Log("auth error");
 			} else {
-				UnityEngine.Debug.Log(w.text.ToString());
-				string temp = w.text;
-				string[] tempOutput = temp.Split(',');
+				UnityEngine.Debug.Log(w.text);
+				string[] tempOutput = w.text.Split(',');
 				UnityEngine.GameObject Save2 = UnityEngine.GameObject.FindGameObjectWithTag ("Save");
 				SaveScript theSave2 = Save2.GetComponent<SaveScript>();
 				theSave2.uID = int.Parse(tempOutput[0]);

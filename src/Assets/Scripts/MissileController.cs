@@ -35,11 +35,11 @@ public class MissileController : UnityEngine.MonoBehaviour {
 			EnemySpawnScript spawnerScript = thEnemySpawner.GetComponent<EnemySpawnScript>();
 			spawnerScript.score += 100;
 			UnityEngine.Vector2 thPosition = new UnityEngine.Vector2(transform.position.x,transform.position.y + .5f);
-			UnityEngine.GameObject clone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(deathAnimation,thPosition,transform.rotation);
+			UnityEngine.Object.Instantiate(deathAnimation,thPosition,transform.rotation);
 			Destroy(this.gameObject);
 
 			UnityEngine.Vector2 thAmmoPos = new UnityEngine.Vector2(transform.position.x,transform.position.y - .2f);
-			UnityEngine.GameObject ammoClone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(ammo,thAmmoPos,transform.rotation);
+			UnityEngine.Object.Instantiate(ammo,thAmmoPos,transform.rotation);
 		}
 		if (col.gameObject.tag == "bonus") 
 		{	
@@ -48,9 +48,8 @@ public class MissileController : UnityEngine.MonoBehaviour {
 			EnemySpawnScript spawnerScript = thEnemySpawner.GetComponent<EnemySpawnScript>();
 			spawnerScript.score += 500;
 			UnityEngine.Vector2 thPosition = new UnityEngine.Vector2(transform.position.x,transform.position.y + .5f);
-			UnityEngine.GameObject clone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(deathAnimation,thPosition,transform.rotation);
-			UnityEngine.Vector2 thPosition2 = new UnityEngine.Vector2(transform.position.x,transform.position.y + .5f);
-			UnityEngine.GameObject coinclone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(coinObject,thPosition2,transform.rotation);
+			UnityEngine.Object.Instantiate(deathAnimation,thPosition,transform.rotation);
+			UnityEngine.Object.Instantiate(coinObject,thPosition,transform.rotation);
 			Destroy(this.gameObject);
 		}
 	}

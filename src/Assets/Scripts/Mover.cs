@@ -26,8 +26,7 @@ public class Mover : UnityEngine.MonoBehaviour {
 				if (spawnTimer <=0) {
 					spawnTimer = spawnTemp;
 					UnityEngine.Vector2 temp = new UnityEngine.Vector2(transform.position.x, transform.position.y);
-					UnityEngine.GameObject enemyR = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(basicCloud, temp, transform.rotation);
-					UnityEngine.Rigidbody2D enemyRRB = enemyR.GetComponent<UnityEngine.Rigidbody2D>();
+					UnityEngine.Object.Instantiate(basicCloud, temp, transform.rotation);
 				}
 			}
 		}

@@ -56,14 +56,12 @@ public class PlayerController : MonoBehaviour
 			player.SetFloat("Speed", Mathf.Abs(movement.x)); // animation of the team moving 
 		}
 		
-		bool gameOverBool = enemyScript.gameOver;
-		if(gameOverBool == false && ammo >=1 && Input.GetButtonDown("Fire1")) // if fire pressed and game is not over and the number of bullets is not 0...
+		if(enemyScript.gameOver == false && ammo >=1 && Input.GetButtonDown("Fire1")) // if fire pressed and game is not over and the number of bullets is not 0...
 		{
 			ammo = ammo - 1; // subtract one from ammo
 			
 			player.SetBool("Shooting", true); // animate shooting
-			GameObject bullet = (GameObject)Instantiate(basicProjectile, new Vector3(transform.position.x, transform.position.y + 2f), transform.rotation); // spawn bullet projectile infront of player
-			Rigidbody2D temp = bullet.GetComponent<Rigidbody2D>();
+			Instantiate(basicProjectile, new Vector3(transform.position.x, transform.position.y + 2f), transform.rotation); // spawn bullet projectile infront of player
 		}
 		
 		if(transform.position.x <= -7.5) // left wall constraint

@@ -39,11 +39,11 @@ public class RegisterFunctionButton : MonoBehaviour {
 		} else if (password.text == retypepassword.text && hasAtSign) // if the passwords match and it's a valid email...
 		{
 			WWWForm form = new WWWForm();
-			form.AddField ("user", email.text.ToString());
-			form.AddField ("firstName", firstName.text.ToString());
-			form.AddField ("lastName", lastName.text.ToString());
-			form.AddField ("alias", alias.text.ToString());
-			form.AddField ("password", password.text.ToString());
+			form.AddField ("user", email.text);
+			form.AddField ("firstName", firstName.text);
+			form.AddField ("lastName", lastName.text);
+			form.AddField ("alias", alias.text);
+			form.AddField ("password", password.text);
 			WWW w = new WWW("https://game-api.example/api/scripts/register.php", form);
 			StartCoroutine(registerFunc (w));
 		} else if (!hasAtSign) // if email has no @ sign

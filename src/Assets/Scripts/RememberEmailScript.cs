@@ -8,7 +8,7 @@ public class RememberEmailScript : MonoBehaviour {
 		if(PlayerPrefs.GetInt("toggle") == 1)
 		{
 			Debug.Log(PlayerPrefs.GetString("email"));
-			email.GetComponent<InputField>().text= PlayerPrefs.GetString("email");
+			email.text= PlayerPrefs.GetString("email");
 			gameObject.GetComponent<Toggle>().isOn = true;
 		}
 

@@ -50,9 +50,8 @@ public class playagainbutton : MonoBehaviour {
 			} else
 
             {
-                Debug.Log(w.text.ToString());
-				string temp = w.text;
-				string[] tempOutput = temp.Split(',');
+                Debug.Log(w.text);
+				string[] tempOutput = w.text.Split(',');
 
 				GameObject save = GameObject.FindGameObjectWithTag("Save");
 				SaveScript theSave = save.GetComponent<SaveScript>();

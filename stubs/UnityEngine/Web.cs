@@ -21,7 +21,6 @@ namespace UnityEngine
 		static HttpClient client = new HttpClient { Timeout = System.TimeSpan.FromSeconds(10) };
 		Task<string[]> answer;
 		public string url;
-		string target;
 
 		public WWW(string url, WWWForm form) : this(url, form.data) { }
 
@@ -30,11 +29,10 @@ namespace UnityEngine
 		{
 			string server = System.Environment.GetEnvironmentVariable("GAME_SERVER");
 			this.url = url;
-			target = string.IsNullOrEmpty(server) ? url : server.TrimEnd('/') + new System.Uri(url).PathAndQuery;
-			answer = Post(new ByteArrayContent(postData));
+			answer = Post(string.IsNullOrEmpty(server) ? url : server.TrimEnd('/') + new System.Uri(url).PathAndQuery, new ByteArrayContent(postData));
 		}
 
-		async Task<string[]> Post(ByteArrayContent content)
+		async Task<string[]> Post(string target, ByteArrayContent content)
 		{
 			content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
 			try {
